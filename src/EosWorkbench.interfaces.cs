@@ -13,6 +13,9 @@ namespace App.Serialization {
         Failed = 2,
         Cancelled = 3,
         Timeout = 9,
+        Command = 10,
+        Parameter = 11,
+        Variable = 12,
     }
 
     /// <summary>
@@ -155,5 +158,7 @@ namespace App.Serialization {
         Unavailable = 5,
         Corrupt = 6,
         Unknown = 7,
+        Integer = 8,
+        Text = 9,
     }
 }
