@@ -59,7 +59,7 @@ namespace App
             Button button = new Button();
             button.Text = name;
             button.AutoSize = true;
-            // The helpers throw on some replies (a short title, XML that does not parse); the
+            // The helpers throw on some replies (XML that does not parse); the
             // call's line then shows the error, and the program goes on.
             button.Click += delegate(object sender, EventArgs e)
             {

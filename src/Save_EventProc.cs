@@ -43,9 +43,9 @@ namespace App.Serialization
             {
                 return result;
             }
-            // The low part is not zero-padded, so the combined value depends on how many hex
-            // digits it has; for example high 0x1A and low 0x2B give 0x1A2B = 6699.
-            long serial = Convert.ToInt64(high + Convert.ToString(value, 16), 16);
+            // The low part is zero-padded to eight hex digits, so each part keeps its place; for
+            // example high 0x1A and low 0x2B give 0x1A0000002B = 111669149739.
+            long serial = Convert.ToInt64(high + Convert.ToString(value, 16).PadLeft(8, '0'), 16);
             text = StringTable.GetString207();
             text = text + Convert.ToString(serial, 10);
             // Keeps the rightmost 12 characters, so the prefix acts as left padding. This throws
@@ -613,9 +613,12 @@ namespace App.Serialization
 
             int result = 0;
             Shared.ModeValue current = Shared.ModeValue.Off;
-            // The read result is ignored. If the read fails, current stays Off and a switch to Off
-            // is skipped.
-            BindModel(ref current);
+            // A failed read is returned, since the current mode is then unknown.
+            result = BindModel(ref current);
+            if (result != 0)
+            {
+                return result;
+            }
             if (!(current == mode))
             {
                 if (mode == Shared.ModeValue.On)
@@ -715,9 +718,12 @@ namespace App.Serialization
 
             int result = 0;
             Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString230());
-            // The result of this write is overwritten without being checked, so only the read
-            // decides success.
             result = Shared.Driver.WriteCount2(2);
+            if (result != 0)
+            {
+                Shared.ErrorState = -1;
+                return result;
+            }
             result = Shared.Driver.ReadCount(ref value);
             if (result != 0)
             {
@@ -802,10 +808,16 @@ namespace App.Serialization
                 }
                 total = total * 10 + digit;
             }
-            // The title status is ignored. If the title is shorter than 15 characters, Substring
-            // throws after the total has already been set.
-            Shared.Bridge.Host().BindTitle(ref Shared.Buffer);
-            Shared.Buffer = Shared.Buffer.Substring(15);
+            // A failed title read is returned. A zero length leaves the title empty, and a title
+            // of 15 characters or fewer gives an empty buffer.
+            string title = string.Empty;
+            result = Shared.Bridge.Host().BindTitle(ref title);
+            if (result != 0)
+            {
+                Shared.ErrorState = -1;
+                return result;
+            }
+            Shared.Buffer = title.Substring(Math.Min(15, title.Length));
             return 0;
         }
     }

@@ -41,14 +41,14 @@ namespace App.Tests
         }
 
         [Fact]
-        public void Serial_JoinsTheHexPartsAndKeepsTwelveCharacters()
+        public void Serial_JoinsTheHexPartsWithTheLowPaddedAndKeepsTwelveCharacters()
         {
             Device("S95", "0");
-            Device("S204S212S205", "26");
-            Device("S204S212S206", "43");
+            Device("S204S212S205", "1");
+            Device("S204S212S206", "5");
             string text = null;
             Assert.Equal(0, Shared.Bridge.Loader().LoadText(ref text));
-            Assert.Equal("000000006699", text);
+            Assert.Equal("004294967301", text);
         }
 
         [Fact]
@@ -77,7 +77,7 @@ namespace App.Tests
         }
 
         [Fact]
-        public void Mode_SwitchUpdatesTheCacheOnlyOnSuccess()
+        public void Mode_SwitchUpdatesTheCacheOnlyOnSuccess_FailedReadIsReturned()
         {
             Device("S218", "0");
             Device("S223", "0");
@@ -87,6 +87,8 @@ namespace App.Tests
             Device("S224", "0");
             Assert.Equal(1, Shared.Bridge.Host().BindModel(Shared.ModeValue.Off));
             Assert.Equal(Shared.ModeValue.On, Shared.CurrentMode);
+            Toppai.Table.Remove("S218");
+            Assert.Equal(1, Shared.Bridge.Host().BindModel(Shared.ModeValue.Off));
         }
 
         [Fact]
@@ -205,7 +207,7 @@ namespace App.Tests
         }
 
         [Fact]
-        public void Snapshot_BuildsSixDigitsAndKeepsTheTitleFromCharacter15()
+        public void Snapshot_BuildsSixDigitsAndKeepsTheTitleFromCharacter15_FailedTitleReadIsReturned()
         {
             Device("S99", "0");
             for (int index = 6; index < 12; index++)
@@ -217,6 +219,12 @@ namespace App.Tests
             Assert.Equal(0, Shared.Bridge.Counter().Snapshot(ref total));
             Assert.Equal(7, total);
             Assert.Equal("title", Shared.Buffer);
+            Device("S220", "0");
+            Assert.Equal(0, Shared.Bridge.Counter().Snapshot(ref total));
+            Assert.Equal("", Shared.Buffer);
+            Toppai.Table.Remove("S219");
+            Assert.Equal(1, Shared.Bridge.Counter().Snapshot(ref total));
+            Assert.Equal(-1, Shared.ErrorState);
         }
 
         [Fact]
