@@ -18,13 +18,13 @@ namespace App.Serialization
 
             int result = 0;
             int value = 0;
-            Shared.Driver.WriteStatus(StatusCode.Variable, StringTable.GetString95());
+            Shared.Driver.SetEvent(StatusCode.Variable, StringTable.GetString95());
             result = Shared.Driver.WriteText(StringTable.GetString204());
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -150,13 +150,13 @@ namespace App.Serialization
         private bool disposed;
 
 
-        public void WriteStatus(StatusCode kind)
+        public void SetEvent(StatusCode kind)
         {
             driver.SetEventKind(kind);
         }
 
 
-        public void WriteCount(int code)
+        public void SetEventCode(int code)
         {
             driver.SetEventCode(code);
         }
@@ -181,12 +181,12 @@ namespace App.Serialization
             }
             disposed = true;
         }
-        public int ReadCount()
+        public int Execute()
         {
             int value = 0;
             return driver.ReadValue(ref value);
         }
-        public int ReadCount(ref int value)
+        public int Execute(ref int value)
         {
             return driver.ReadValue(ref value);
         }
@@ -197,7 +197,7 @@ namespace App.Serialization
         }
 
 
-        public void WriteStatus(StatusCode kind, string name)
+        public void SetEvent(StatusCode kind, string name)
         {
             driver.SetEventKindAndName(kind, name);
         }
@@ -301,7 +301,7 @@ namespace App.Serialization
         }
 
 
-        public int WriteCount2(int value)
+        public int WriteInt(int value)
         {
             return driver.SetValue(value, ErrorCode.Integer);
         }
@@ -319,7 +319,7 @@ namespace App.Serialization
 
     /// <summary>
     /// Each command first sets the event kind and name, then writes its arguments in order, and
-    /// ReadCount executes it. The first nonzero result is returned immediately.
+    /// Execute runs it. The first nonzero result is returned immediately.
     /// </summary>
     class StatusReader : IStringProcessor
     {
@@ -331,13 +331,13 @@ namespace App.Serialization
             string second = StringTable.GetString8();
             // Arguments are sent in the order 0, index, first, second, and the device receives
             // them in that order.
-            Shared.Driver.WriteStatus(StatusCode.Parameter, StringTable.GetString214());
-            result = Shared.Driver.WriteCount2(0);
+            Shared.Driver.SetEvent(StatusCode.Parameter, StringTable.GetString214());
+            result = Shared.Driver.WriteInt(0);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.WriteCount2(index);
+            result = Shared.Driver.WriteInt(index);
             if (result != 0)
             {
                 return result;
@@ -352,7 +352,7 @@ namespace App.Serialization
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -365,13 +365,13 @@ namespace App.Serialization
         public int ProcessPair(int index, string first, string second)
         {
             int result = 0;
-            Shared.Driver.WriteStatus(StatusCode.Parameter, StringTable.GetString214());
-            result = Shared.Driver.WriteCount2(0);
+            Shared.Driver.SetEvent(StatusCode.Parameter, StringTable.GetString214());
+            result = Shared.Driver.WriteInt(0);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.WriteCount2(index);
+            result = Shared.Driver.WriteInt(index);
             if (result != 0)
             {
                 return result;
@@ -386,7 +386,7 @@ namespace App.Serialization
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -404,13 +404,13 @@ namespace App.Serialization
             // The text starts as null and is built up one character at a time. If the first value
             // read is a terminator, the result stays null.
             text = null;
-            Shared.Driver.WriteStatus(StatusCode.Variable, StringTable.GetString95());
+            Shared.Driver.SetEvent(StatusCode.Variable, StringTable.GetString95());
             result = Shared.Driver.WriteText(StringTable.GetString96());
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -447,20 +447,20 @@ namespace App.Serialization
             // The reply buffer is always 9 bytes. Trailing zero bytes decode as NUL characters in
             // the string.
             byte[] data = new byte[9];
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString215());
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString215());
             // Command argument 70 selects this read, while EncodeText sends 64. Both then request
             // 9 bytes.
-            result = Shared.Driver.WriteCount2(70);
+            result = Shared.Driver.WriteInt(70);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.WriteCount2(9);
+            result = Shared.Driver.WriteInt(9);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -479,18 +479,18 @@ namespace App.Serialization
         {
             int result = 0;
             byte[] data = new byte[9];
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString215());
-            result = Shared.Driver.WriteCount2(64);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString215());
+            result = Shared.Driver.WriteInt(64);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.WriteCount2(9);
+            result = Shared.Driver.WriteInt(9);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -509,13 +509,13 @@ namespace App.Serialization
         {
 
             int result = 0;
-            Shared.Driver.WriteStatus(StatusCode.Parameter, StringTable.GetString217());
-            result = Shared.Driver.WriteCount2(100);
+            Shared.Driver.SetEvent(StatusCode.Parameter, StringTable.GetString217());
+            result = Shared.Driver.WriteInt(100);
             if (result != 0)
             {
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -538,8 +538,8 @@ namespace App.Serialization
 
             int result = 0;
             int value = 0;
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString218());
-            result = Shared.Driver.ReadCount(ref value);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString218());
+            result = Shared.Driver.Execute(ref value);
             if (result == 0)
             {
                 // Values other than 0 or 1 leave mode as the caller passed it, and that value is
@@ -563,14 +563,14 @@ namespace App.Serialization
             int result = 0;
             int length = 0;
             byte[] data = null;
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString219());
-            result = Shared.Driver.ReadCount();
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString219());
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
             }
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString220());
-            result = Shared.Driver.ReadCount(ref length);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString220());
+            result = Shared.Driver.Execute(ref length);
             if (result != 0)
             {
                 return result;
@@ -579,7 +579,7 @@ namespace App.Serialization
             if (length > 0)
             {
                 data = new byte[length];
-                Shared.Driver.WriteStatus(StatusCode.Command);
+                Shared.Driver.SetEvent(StatusCode.Command);
                 result = Shared.Driver.ReadBytes(StringTable.GetString221(), ref data);
                 if (result != 0)
                 {
@@ -623,17 +623,17 @@ namespace App.Serialization
             {
                 if (mode == Shared.ModeValue.On)
                 {
-                    Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString223());
-                    result = Shared.Driver.ReadCount();
+                    Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString223());
+                    result = Shared.Driver.Execute();
                 }
                 else if (mode == Shared.ModeValue.Off)
                 {
-                    Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString224());
+                    Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString224());
                     // The result of the first step of the Off sequence is ignored, so only the
                     // second step decides whether the cached mode changes.
-                    Shared.Driver.ReadCount();
-                    Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString225());
-                    result = Shared.Driver.ReadCount();
+                    Shared.Driver.Execute();
+                    Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString225());
+                    result = Shared.Driver.Execute();
                 }
                 // The cache is updated only after the device reports success.
                 if (result == 0)
@@ -689,8 +689,8 @@ namespace App.Serialization
 
 
             int result = 0;
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString228());
-            result = Shared.Driver.ReadCount(ref value);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString228());
+            result = Shared.Driver.Execute(ref value);
             if (result != 0)
             {
                 value = 0;
@@ -703,8 +703,8 @@ namespace App.Serialization
 
 
             int result = 0;
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString229());
-            result = Shared.Driver.ReadCount(ref value);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString229());
+            result = Shared.Driver.Execute(ref value);
             if (result != 0)
             {
                 value = 0;
@@ -717,14 +717,14 @@ namespace App.Serialization
 
 
             int result = 0;
-            Shared.Driver.WriteStatus(StatusCode.Command, StringTable.GetString230());
-            result = Shared.Driver.WriteCount2(2);
+            Shared.Driver.SetEvent(StatusCode.Command, StringTable.GetString230());
+            result = Shared.Driver.WriteInt(2);
             if (result != 0)
             {
                 Shared.ErrorState = -1;
                 return result;
             }
-            result = Shared.Driver.ReadCount(ref value);
+            result = Shared.Driver.Execute(ref value);
             if (result != 0)
             {
                 Shared.ErrorState = -1;
@@ -739,14 +739,14 @@ namespace App.Serialization
             int result = 0;
             int digit = 0;
             total = 0;
-            Shared.Driver.WriteStatus(StatusCode.Variable, StringTable.GetString95());
+            Shared.Driver.SetEvent(StatusCode.Variable, StringTable.GetString95());
             result = Shared.Driver.WriteText(StringTable.GetString231());
             if (result != 0)
             {
                 Shared.ErrorState = -1;
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 return result;
@@ -778,14 +778,14 @@ namespace App.Serialization
             int result = 0;
             int digit = 0;
             total = 0;
-            Shared.Driver.WriteStatus(StatusCode.Variable, StringTable.GetString99());
+            Shared.Driver.SetEvent(StatusCode.Variable, StringTable.GetString99());
             result = Shared.Driver.WriteText(StringTable.GetString233());
             if (result != 0)
             {
                 Shared.ErrorState = -1;
                 return result;
             }
-            result = Shared.Driver.ReadCount();
+            result = Shared.Driver.Execute();
             if (result != 0)
             {
                 Shared.ErrorState = -1;

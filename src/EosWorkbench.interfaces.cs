@@ -101,18 +101,18 @@ namespace App.Serialization {
     /// with a using block.
     /// </summary>
     internal interface IStreamWriter : IDisposable {
-        void WriteStatus(StatusCode status);
-        void WriteCount(int count);
-        int ReadCount();
-        int ReadCount(ref int count);
-        void WriteStatus(StatusCode status, string message);
-        int ReadBytes(string key, ref byte[] data);
-        int ReadInts(string key, ref int[] data);
-        int ReadByte(string section, string key, ref byte value);
-        int ReadInt(string section, string key, ref int value);
-        int ReadByte2(string section, string key, ref byte value);
-        int ReadInt2(string section, string key, ref int value);
-        int WriteCount2(int count);
+        void SetEvent(StatusCode kind);
+        void SetEventCode(int code);
+        int Execute();
+        int Execute(ref int value);
+        void SetEvent(StatusCode kind, string name);
+        int ReadBytes(string name, ref byte[] values);
+        int ReadInts(string name, ref int[] values);
+        int ReadByte(string name, string item, ref byte value);
+        int ReadInt(string name, string item, ref int value);
+        int ReadByte2(string name, string item, ref byte value);
+        int ReadInt2(string name, string item, ref int value);
+        int WriteInt(int value);
         int WriteText(string text);
     }
 
