@@ -532,7 +532,7 @@ namespace App.Serialization
     /// </summary>
     class ModeSwitch : IFormHost
     {
-        public int BindModel(ref Shared.ModeValue mode)
+        public int ReadMode(ref Shared.ModeValue mode)
         {
 
 
@@ -557,7 +557,7 @@ namespace App.Serialization
             }
             return result;
         }
-        public int BindTitle(ref string title)
+        public int ReadTitle(ref string title)
         {
 
             int result = 0;
@@ -608,13 +608,13 @@ namespace App.Serialization
         }
 
 
-        public int BindModel(Shared.ModeValue mode)
+        public int SwitchMode(Shared.ModeValue mode)
         {
 
             int result = 0;
             Shared.ModeValue current = Shared.ModeValue.Off;
             // A failed read is returned, since the current mode is then unknown.
-            result = BindModel(ref current);
+            result = ReadMode(ref current);
             if (result != 0)
             {
                 return result;
@@ -811,7 +811,7 @@ namespace App.Serialization
             // A failed title read is returned. A zero length leaves the title empty, and a title
             // of 15 characters or fewer gives an empty buffer.
             string title = string.Empty;
-            result = Shared.Bridge.Host().BindTitle(ref title);
+            result = Shared.Bridge.Host().ReadTitle(ref title);
             if (result != 0)
             {
                 Shared.ErrorState = -1;

@@ -126,15 +126,11 @@ namespace App.Serialization {
     }
 
     internal interface IFormHost {
-        /// <summary>
-        /// Both by-reference and by-value BindModel overloads exist; a call passing ref binds to
-        /// the first.
-        /// </summary>
-        int BindModel(ref Shared.ModeValue mode);
-        int BindTitle(ref string title);
+        int ReadMode(ref Shared.ModeValue mode);
+        int ReadTitle(ref string title);
         short Width();
         short Height();
-        int BindModel(Shared.ModeValue mode);
+        int SwitchMode(Shared.ModeValue mode);
         void AttachForm(Form form);
     }
 

@@ -34,10 +34,10 @@ namespace App
             AddButton("Image", delegate { ImageDialogs.PickAndAnalyzeImage(); });
             AddButton("Serial", delegate { text = null; Report("Serial", Shared.Bridge.Loader().LoadText(ref text), text); });
             // Mode, On and Off change the mode, so the form is tinted again after them.
-            AddButton("Mode", delegate { mode = Shared.CurrentMode; Report("Mode", Shared.Bridge.Host().BindModel(ref mode), mode); Shared.Bridge.Host().AttachForm(this); });
-            AddButton("On", delegate { Report("On", Shared.Bridge.Host().BindModel(Shared.ModeValue.On), Shared.CurrentMode); Shared.Bridge.Host().AttachForm(this); });
-            AddButton("Off", delegate { Report("Off", Shared.Bridge.Host().BindModel(Shared.ModeValue.Off), Shared.CurrentMode); Shared.Bridge.Host().AttachForm(this); });
-            AddButton("Title", delegate { text = null; Report("Title", Shared.Bridge.Host().BindTitle(ref text), text); });
+            AddButton("Mode", delegate { mode = Shared.CurrentMode; Report("Mode", Shared.Bridge.Host().ReadMode(ref mode), mode); Shared.Bridge.Host().AttachForm(this); });
+            AddButton("On", delegate { Report("On", Shared.Bridge.Host().SwitchMode(Shared.ModeValue.On), Shared.CurrentMode); Shared.Bridge.Host().AttachForm(this); });
+            AddButton("Off", delegate { Report("Off", Shared.Bridge.Host().SwitchMode(Shared.ModeValue.Off), Shared.CurrentMode); Shared.Bridge.Host().AttachForm(this); });
+            AddButton("Title", delegate { text = null; Report("Title", Shared.Bridge.Host().ReadTitle(ref text), text); });
             panel.Controls.Add(index);
             AddButton("Index", delegate { Report("Index", Shared.Reader.ProcessIndex((int)index.Value), null); });
             panel.Controls.Add(first);

@@ -66,12 +66,12 @@ namespace App.Tests
         {
             Shared.ModeValue mode = Shared.ModeValue.Off;
             Device("S218", "1");
-            Assert.Equal(0, Shared.Bridge.Host().BindModel(ref mode));
+            Assert.Equal(0, Shared.Bridge.Host().ReadMode(ref mode));
             Assert.Equal(Shared.ModeValue.On, mode);
             Assert.Equal(Shared.ModeValue.On, Shared.CurrentMode);
             mode = Shared.ModeValue.Off;
             Device("S218", "7");
-            Assert.Equal(0, Shared.Bridge.Host().BindModel(ref mode));
+            Assert.Equal(0, Shared.Bridge.Host().ReadMode(ref mode));
             Assert.Equal(Shared.ModeValue.Off, mode);
             Assert.Equal(Shared.ModeValue.Off, Shared.CurrentMode);
         }
@@ -81,14 +81,14 @@ namespace App.Tests
         {
             Device("S218", "0");
             Device("S223", "0");
-            Assert.Equal(0, Shared.Bridge.Host().BindModel(Shared.ModeValue.On));
+            Assert.Equal(0, Shared.Bridge.Host().SwitchMode(Shared.ModeValue.On));
             Assert.Equal(Shared.ModeValue.On, Shared.CurrentMode);
             Device("S218", "1");
             Device("S224", "0");
-            Assert.Equal(1, Shared.Bridge.Host().BindModel(Shared.ModeValue.Off));
+            Assert.Equal(1, Shared.Bridge.Host().SwitchMode(Shared.ModeValue.Off));
             Assert.Equal(Shared.ModeValue.On, Shared.CurrentMode);
             Toppai.Table.Remove("S218");
-            Assert.Equal(1, Shared.Bridge.Host().BindModel(Shared.ModeValue.Off));
+            Assert.Equal(1, Shared.Bridge.Host().SwitchMode(Shared.ModeValue.Off));
         }
 
         [Fact]
@@ -113,10 +113,10 @@ namespace App.Tests
         {
             Title("Press 4");
             string title = null;
-            Assert.Equal(0, Shared.Bridge.Host().BindTitle(ref title));
+            Assert.Equal(0, Shared.Bridge.Host().ReadTitle(ref title));
             Assert.Equal("Press 4", title);
             Device("S220", "0");
-            Assert.Equal(0, Shared.Bridge.Host().BindTitle(ref title));
+            Assert.Equal(0, Shared.Bridge.Host().ReadTitle(ref title));
             Assert.Equal("Press 4", title);
         }
 
