@@ -1,7 +1,6 @@
 using App.Strings;
 using IsoWin;
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -34,10 +33,9 @@ namespace App.Serialization
             {
                 return result;
             }
-            string high;
             // The high part is kept as hex text so the low part's hex digits can be appended
             // directly before parsing the whole as one number.
-            high = Convert.ToString(value, 16);
+            string high = Convert.ToString(value, 16);
             result = Shared.Driver.ReadInt(StringTable.GetString204(), StringTable.GetString206(), ref value);
             if (result != 0)
             {
@@ -210,13 +208,12 @@ namespace App.Serialization
         public int ReadBytes(string name, ref byte[] values)
         {
             int result = 0;
-            object[] items;
-            items = new object[Enumerable.Count(values)];
+            object[] items = new object[values.Length];
             // Data type 4 is used for byte reads and 3 for int reads throughout this class.
-            result = driver.ReadDataItems(name, ref items, 4, Enumerable.Count(items));
+            result = driver.ReadDataItems(name, ref items, 4, items.Length);
             if (result == 0 && !(Shared.IsSimulated))
             {
-                for (int i = 0; i < Enumerable.Count(values); i++)
+                for (int i = 0; i < values.Length; i++)
                 {
                     values[i] = Convert.ToByte(items[i]);
                 }
@@ -228,12 +225,11 @@ namespace App.Serialization
         public int ReadInts(string name, ref int[] values)
         {
             int result = 0;
-            object[] items;
-            items = new object[Enumerable.Count(values)];
-            result = driver.ReadDataItems(name, ref items, 3, Enumerable.Count(items));
+            object[] items = new object[values.Length];
+            result = driver.ReadDataItems(name, ref items, 3, items.Length);
             if (result == 0 && !(Shared.IsSimulated))
             {
-                for (int i = 0; i < Enumerable.Count(values); i++)
+                for (int i = 0; i < values.Length; i++)
                 {
                     values[i] = Convert.ToInt32(items[i]);
                 }
@@ -432,7 +428,7 @@ namespace App.Serialization
                     {
                         break;
                     }
-                    text = text + (character.ToString());
+                    text = text + character.ToString();
                     index++;
                     continue;
                 }
@@ -619,7 +615,7 @@ namespace App.Serialization
             {
                 return result;
             }
-            if (!(current == mode))
+            if (current != mode)
             {
                 if (mode == Shared.ModeValue.On)
                 {
@@ -648,18 +644,17 @@ namespace App.Serialization
 
             // The simulated tint takes priority over the mode colours. If the mode is neither On
             // nor Off, the colour is left unchanged.
-            object target = form;
             if (Shared.IsSimulated)
             {
-                SetColor(target, System.Drawing.Color.FromArgb(255, 255, 128));
+                SetColor(form, System.Drawing.Color.FromArgb(255, 255, 128));
             }
             else if (Shared.CurrentMode == Shared.ModeValue.Off)
             {
-                SetColor(target, System.Drawing.Color.FromArgb(128, 255, 128));
+                SetColor(form, System.Drawing.Color.FromArgb(128, 255, 128));
             }
             else if (Shared.CurrentMode == Shared.ModeValue.On)
             {
-                SetColor(target, System.Drawing.Color.FromArgb(255, 128, 0));
+                SetColor(form, System.Drawing.Color.FromArgb(255, 128, 0));
             }
         }
 

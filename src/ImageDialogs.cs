@@ -1,7 +1,6 @@
 using App.Strings;
 using System;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -81,7 +80,7 @@ namespace App.Serialization
         {
             // Weights are 0.299, 0.587 and 0.114, giving a range of 0 to 255. For example, pure
             // red gives 76.2, which counts as mid.
-            return 0.299 * (double)color.R + 0.587 * (double)color.G + 0.114 * (double)color.B;
+            return 0.299 * color.R + 0.587 * color.G + 0.114 * color.B;
         }
         public static void ShowCounts(int midCount, int brightCount)
         {
